@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace ChartboostSDK
+{
+    public enum CBClickError
+    {
+        UriInvalid = 0,
+        UriUnrecognized = 1,
+        AgeGateFailure = 2,
+        Internal = 3
+    };
+}

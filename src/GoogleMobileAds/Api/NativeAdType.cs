@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// The type of native ad.
+    /// </summary>
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}

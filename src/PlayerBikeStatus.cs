@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum PlayerBikeStatus{
+	Idle,
+	GettingOn,
+	Sit,
+	GettingOff
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum PlayerCarStatus{
+	Idle,
+	OpenDoor,
+	inCar,
+	RollDoor,
+	Sit,
+	OutCar,
+    CloseDoor
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum TrafficMode { Go = 1, Wait, Stop }
