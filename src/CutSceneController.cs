@@ -319,7 +319,7 @@ public class CutSceneController : MonoBehaviour {
 	public void SkipCutScene(){
 		this.isCutSceneSkiped = true;
 		skipBtn.SetActive (false);
-		SoundManager.Instance.PlaySound (ClipNames.BTN_CLICK);
+		SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 		cutSceneDialog.GetComponent<Animator>().enabled = false;
 		HideAndShowOtherControls (true);
 		StartCoroutine (HideCutSceneDialog (0.1f));

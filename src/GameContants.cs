@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public static class GameContants {
 
-	public enum GameStates
+	public enum gamingStates
 	{
-		Pause,
-		GamePlay
+		waitForPlaying,
+		playing
 	}
 
 	/// <summary>
@@ -45,7 +45,7 @@ public static class GameContants {
 	public static int currentLevel = 0;
 	public static int currentVehicle = 0;
 	public static int currentScene = 0;
-	public static int currentGameState = (int)GameStates.GamePlay;
+	public static gamingStates currentGameState = gamingStates.playing;
 	public static int coinsInHand = 0;
 	public static int vehicleControls = 0;
 	public static int dollarCollection = 0;

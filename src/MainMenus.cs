@@ -141,11 +141,12 @@ public class MainMenus : MonoBehaviour
 						int price = int.Parse (GameContants.vehiclePrices [GameContants.currentVehicle].Replace (",", string.Empty));
 						if (price <= GameContants.coinsInHand) {
 								GameContants.coinsInHand -= price;
-								// Only the coin balance is written to prefs here.
+								// The coin balance and the unlock are written to prefs here.
 								PlayerPrefs.SetInt (string.Empty + GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.coinsInHand);
+								PlayerPrefs.SetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_VEHICLE + GameContants.currentVehicle, 1);
 								PlayerPrefs.Save ();		
 								GameContants.UnlockedVehiclesStatus [GameContants.currentVehicle] = true;		
-								coinsRequiredForBuyVehicle.text = GameContants.coinsInHand + string.Empty;
+								cointInHandTxt.text = GameContants.coinsInHand + string.Empty;
 								vehicleLock.SetActive (false);
 								coinsRequiredForBuyVehicle.transform.parent.gameObject.SetActive (false);
 						}
