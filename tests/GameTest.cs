@@ -75,5 +75,7 @@ public abstract class GameTest
 
     protected static bool Shown(string name) => Session.Find(name).activeInHierarchy;
 
+    protected static bool Loading() => Host.liveObjects.Any(o => o.name == "Loading");
+
     protected static Vector3 Position(string name) => Session.Find(name).transform.position;
 }

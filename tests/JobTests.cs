@@ -52,6 +52,7 @@ public class JobTests : GameTest
         Run("wait 2.02");
         Assert.True(Shown("SkipButton"));
         Assert.Equal("Hi! My name is zainster. I am new in town.", Text("CutSceneText"));
+        Assert.True(Get<Animator>("BossScene0Hero").GetBool("isTalking"));
         Run("wait 2.5");
         AudioSource voice = Get<AudioSource>("CutSceneController");
         Assert.True(voice.isPlaying);
@@ -330,9 +331,9 @@ public class JobTests : GameTest
     public void LoadingShowsTheNextBossThenTheGame()
     {
         Start("click HUD showHomeScreen", "wait 0.02");
-        Assert.Equal(1, Host.currentScene);
+        Assert.True(Loading());
         Run("wait 0.02");
-        Assert.Equal(0, Host.currentScene);
+        Assert.False(Loading());
         Assert.Equal("Dr. Ranker Crime", Text("LoadingBossName"));
         Assert.Equal(GameContants.bossesDetails[0], Text("LoadingBossDetails"));
         Assert.Equal("boss0", SpriteOf("LoadingBossPicture"));
@@ -350,12 +351,12 @@ public class JobTests : GameTest
         Assert.Equal("levelImage9", SpriteOf("LevelPreview"));
         Assert.True(Shown("LevelLock"));
         Run("click MainMenu SelectLevel", "wait 0.02");
-        Assert.Equal(0, Host.currentScene);
+        Assert.False(Loading());
         Run("click MainMenu NextLevel");
         Assert.Equal("level0", SpriteOf("LevelSprite"));
         Assert.False(Shown("LevelLock"));
         Run("click MainMenu SelectLevel", "wait 0.02");
-        Assert.Equal(1, Host.currentScene);
+        Assert.True(Loading());
     }
 
     [Fact]
@@ -375,7 +376,7 @@ public class JobTests : GameTest
         Start("click MainMenu NextVehicle");
         Assert.False(Session.Find("VehicleLock").activeSelf);
         Run("click MainMenu SelectVehicle", "wait 0.02");
-        Assert.Equal(1, Host.currentScene);
+        Assert.True(Loading());
     }
 
     [Fact]

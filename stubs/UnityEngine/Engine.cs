@@ -73,11 +73,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
-        Backspace,
-        Return,
-        Escape,
-        Space
+        Escape
     }
 
     public static class Input

@@ -139,11 +139,6 @@ namespace UnityEngine
             }
         }
 
-        public static GameObject Find(string name)
-        {
-            return Host.objects.Find(o => o.name == name && o.activeInHierarchy);
-        }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Host.objects.Find(o => o.tag == tag && o.activeInHierarchy);
