@@ -27,65 +27,61 @@ public class ParkingController : MonoBehaviour
 	
 		void OnTriggerEnter (Collider other)
 		{
-				if (other.tag == "Vehicle") {
-						// If any required-type flag is set, only that vehicle type counts. Flags
-						// are checked in the order van, simple car, taxi, police bike, police car,
-						// and only the first set one applies.
-						if (GameContants.isVanRequired
-								|| GameContants.isTaxiRequired
-								|| GameContants.isSimpleCarRequired
-								|| GameContants.isPoliceBikeRequired
-								|| GameContants.isPolicCarRequired) {
-								bool isAllowed = false;
-								if (GameContants.isVanRequired) {
-										// The entering collider needs an AIVehicle on itself or a
-										// parent.
-										if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.van) {
-												isAllowed = true;
-										}
-								} else if (GameContants.isSimpleCarRequired) {
-										if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.AISimpleCar) {
-												isAllowed = true;
-										}
-								} else if (GameContants.isTaxiRequired) {
-										if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.taxi) {
-												isAllowed = true;
-										}
-								} else if (GameContants.isPoliceBikeRequired) {
-										if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.policeMotorcycle) {
-												isAllowed = true;
-										}
-								} else if (GameContants.isPolicCarRequired) {
-										if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.policecar) {
-												isAllowed = true;
-										}
-								}
-								if (isAllowed) {
-										triggerCounter++;
-										// Child 2 is hidden as soon as a counted collider enters.
-										transform.GetChild (2).gameObject.SetActive (false);
-										// Four colliders inside counts as parked. The timer
-										// restarts from zero each time the count reaches four or
-										// more on entry.
-										if (triggerCounter >= 4) {
-												currentStayTime = 0;
-												isVehicleStayInParking = true;
-										}
-								}
-						} else {
-								triggerCounter++;
-								transform.GetChild (2).gameObject.SetActive (false);
-								if (triggerCounter >= 4) {
-										currentStayTime = 0;
-										isVehicleStayInParking = true;
-								}
+				if (other.tag == "Vehicle" && IsCountedVehicle (other)) {
+						triggerCounter++;
+						// Child 2 is hidden as soon as a counted collider enters.
+						transform.GetChild (2).gameObject.SetActive (false);
+						// Four colliders inside counts as parked. The timer restarts from zero
+						// each time the count reaches four or more on entry.
+						if (triggerCounter >= 4) {
+								currentStayTime = 0;
+								isVehicleStayInParking = true;
 						}
 				}
 		}
 
+		private bool IsCountedVehicle (Collider other)
+		{
+				// If any required-type flag is set, only that vehicle type counts, on entry, exit
+				// and stay. Flags are checked in the order van, simple car, taxi, police bike, police
+				// car, and only the first set one applies.
+				if (GameContants.isVanRequired
+						|| GameContants.isTaxiRequired
+						|| GameContants.isSimpleCarRequired
+						|| GameContants.isPoliceBikeRequired
+						|| GameContants.isPolicCarRequired) {
+						bool isAllowed = false;
+						if (GameContants.isVanRequired) {
+								// The collider needs an AIVehicle on itself or a
+								// parent.
+								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.van) {
+										isAllowed = true;
+								}
+						} else if (GameContants.isSimpleCarRequired) {
+								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.AISimpleCar) {
+										isAllowed = true;
+								}
+						} else if (GameContants.isTaxiRequired) {
+								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.taxi) {
+										isAllowed = true;
+								}
+						} else if (GameContants.isPoliceBikeRequired) {
+								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.policeMotorcycle) {
+										isAllowed = true;
+								}
+						} else if (GameContants.isPolicCarRequired) {
+								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.policecar) {
+										isAllowed = true;
+								}
+						}
+						return isAllowed;
+				}
+				return true;
+		}
+
 		void OnTriggerExit (Collider other)
 		{
-				if (other.tag == "Vehicle") {
+				if (other.tag == "Vehicle" && IsCountedVehicle (other)) {
 						triggerCounter--;
 						// Falling below four stops the timer and draws the HUD meter empty (0 of
 						// 5).
@@ -103,9 +99,9 @@ public class ParkingController : MonoBehaviour
 
 		void OnTriggerStay (Collider other)
 		{
-				// This runs once per overlapping Vehicle collider each physics step, and each call
-				// adds that step's time.
-				if (isVehicleStayInParking && other.tag == "Vehicle") {
+				// This runs once per overlapping counted Vehicle collider each physics step, and
+				// each call adds that step's time.
+				if (isVehicleStayInParking && other.tag == "Vehicle" && IsCountedVehicle (other)) {
 						currentStayTime += Time.deltaTime;
 						if (mHUD != null) {
 								mHUD.FilledParkingSprite (currentStayTime, timeRequiredForParkingStay);

@@ -139,6 +139,17 @@ public class RuleTests : GameTest
         Run("wait 1");
         Assert.True(Shown("ParkingLot0Part2"));
         Assert.False(Shown("ParkingMeter"));
+        for (int i = 1; i <= 4; i++)
+        {
+            Run("exit ParkingLot0 VanCollider" + i, "enter ParkingLot0 TaxiCollider" + i);
+        }
+        Run("enter ParkingLot0 VanCollider1", "wait 1.24");
+        Assert.Equal(0, Session.Find("Van").transform.eulerAngles.y);
+        Assert.Equal(0, Session.Find("Taxi").transform.eulerAngles.y);
+        Run("wait 0.02");
+        Assert.Equal(270, Session.Find("Taxi").transform.eulerAngles.y);
+        Run("wait 5");
+        Assert.True(Shown("LevelCompleteDialog"));
     }
 
     [Fact]
