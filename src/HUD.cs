@@ -262,6 +262,7 @@ public class HUD : MonoBehaviour
         if (!levelCompleteDialog.activeSelf && !levelFailedDialog.activeSelf &&
             !levelPausedDialog.activeSelf && !levelObjectiveDialog.activeSelf)
         {
+            GameContants.currentGameState = GameContants.gamingStates.waitForPlaying;
             showLevelPausedDialog();
         }
         else if (levelPausedDialog.activeSelf)

@@ -172,22 +172,28 @@ public class JobTests : GameTest
     [Fact]
     public void EscapePausesResumesRestartsAndClosesTheObjective()
     {
+        Save("Dr. Ranker Crime", 3);
+        Save("Dennis Kozlowski CEO Tyco", 1);
+        Save("Pablo Escobar The Dealer", 3);
         Start();
-        MeetBoss(0);
-        Run("key Escape", "wait 0.02");
+        MeetBoss(1);
+        Run("wait 1", "key Escape", "wait 0.02");
         Assert.True(Shown("LevelPausedDialog"));
         Assert.Contains("AdsManager: interstitial asked", output.ToString());
-        Run("key Escape", "wait 0.02");
+        Run("wait 5");
+        Assert.Equal("9:59", Text("Goal0Counter"));
+        Run("key Escape", "wait 1");
         Assert.False(Shown("LevelPausedDialog"));
+        Assert.Equal("9:58", Text("Goal0Counter"));
         Run("click HUD showLevelPausedDialogWithDelay 0.5", "wait 0.52");
         Assert.True(Shown("LevelPausedDialog") && Shown("DialogPanel"));
         Assert.Equal(GameContants.gamingStates.waitForPlaying, GameContants.currentGameState);
         Run("key Escape", "wait 0.02", "enter Dager Pedestrian1", "wait 1");
-        Assert.Equal("1/2", Text("Goal0Counter"));
+        Assert.Equal("50/250", Text("Goal1Counter"));
         Run("click HUD showLevelFailedDialog", "key Escape", "wait 0.02");
         Assert.False(Shown("LevelFailedDialog"));
         Run("wait 3.1");
-        Assert.Equal("0/2", Text("Goal0Counter"));
+        Assert.Equal("0/250", Text("Goal1Counter"));
         Run("click HUD showLevelObjectiveDialog", "key Escape", "wait 0.02");
         Assert.False(Shown("ObjectivePanel"));
     }
