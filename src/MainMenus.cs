@@ -30,8 +30,9 @@ public class MainMenus : MonoBehaviour
 				// menu skip the read and show an interstitial instead.
 				if (!GameContants.isPrefInitialized) {
 						GameContants.isPrefInitialized = true;		
-						// With no saved value, only level index 0 counts as unlocked.
-						GameContants.UnlockedLevel = PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_LEVEL, 0);
+						// With no saved value, only level index 0 counts as unlocked; past the last
+						// level, every level is.
+						GameContants.UnlockedLevel = System.Math.Min (PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_LEVEL, 0), GameContants.Total_Levels - 1);
 						// Only vehicles 1 to 3 are read from prefs. Vehicle 0 keeps whatever
 						// UnlockedVehiclesStatus already holds.
 						for (int i = 1; i < 4; i++) {
@@ -40,12 +41,12 @@ public class MainMenus : MonoBehaviour
 						Debug.Log ("CL:" + GameContants.UnlockedLevel);
 						// A fresh install starts with 500 coins.
 						GameContants.coinsInHand = PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.COINS_IN_HAND, 500);
-						cointInHandTxt.text = string.Empty + GameContants.coinsInHand;
 						PlayerPrefs.Save ();
 
 				} else {
 						AdsManager.Instance.showChartBoostInterstitial ();
 				}
+				cointInHandTxt.text = string.Empty + GameContants.coinsInHand;
 				// The level browser always opens on the highest unlocked level.
 				GameContants.currentLevel = GameContants.UnlockedLevel;
 				// Children of levels: 0 is the preview image, 1 the level sprite, 2 the lock
@@ -141,6 +142,7 @@ public class MainMenus : MonoBehaviour
 						int price = int.Parse (GameContants.vehiclePrices [GameContants.currentVehicle].Replace (",", string.Empty));
 						if (price <= GameContants.coinsInHand) {
 								GameContants.coinsInHand -= price;
+								GameContants.totalDollarCount -= price;
 								// The coin balance and the unlock are written to prefs here.
 								PlayerPrefs.SetInt (string.Empty + GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.coinsInHand);
 								PlayerPrefs.SetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_VEHICLE + GameContants.currentVehicle, 1);

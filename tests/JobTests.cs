@@ -363,6 +363,11 @@ public class JobTests : GameTest
         Assert.False(Shown("LevelLock"));
         Run("click MainMenu SelectLevel", "wait 0.02");
         Assert.True(Loading());
+        FreshGameContants();
+        Save("UNLOCK_LEVEL", 12);
+        Start();
+        Assert.Equal("level9", SpriteOf("LevelSprite"));
+        Assert.True(Get<AudioSource>("Music").isPlaying);
     }
 
     [Fact]
@@ -378,6 +383,10 @@ public class JobTests : GameTest
         Assert.Equal("500", Text("Coins"));
         Assert.Equal(500, PlayerPrefs.GetInt("COINS_IN_HAND"));
         Assert.False(Session.Find("VehicleLock").activeSelf);
+        Run("enter Dager Pedestrian1", "wait 1");
+        Assert.Equal(550, PlayerPrefs.GetInt("COINS_IN_HAND"));
+        Run("click HUD showHomeScreen", "wait 0.06");
+        Assert.Equal("500", Text("Coins"));
         FreshGameContants();
         Start("click MainMenu NextVehicle");
         Assert.False(Session.Find("VehicleLock").activeSelf);
