@@ -263,6 +263,7 @@ public static class Scenes
     private static void BuildTown()
     {
         GameObject car = Vehicle("PlayerCar", 0);
+        car.AddComponent<AIVehicle>();
         var controller = car.AddComponent<VehicleController>();
         controller.vehicleBodyTxtr = Blanks<Texture>("carBody", GameContants.Total_Vehicles);
         controller.vehicleBodyMtr = new Material { name = "carBodyMaterial" };

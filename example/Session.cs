@@ -80,11 +80,14 @@ public class Session
         }
     }
 
-    /// <summary>A button press: the public method of that name on the object's scripts, with the argument converted.</summary>
+    /// <summary>
+    /// A button press: the public method of that name on the object's scripts, else on the GameObject
+    /// itself (such as SetActive), with the argument converted.
+    /// </summary>
     private static void Click(GameObject target, string methodName, string argument)
     {
         int count = argument == null ? 0 : 1;
-        foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
+        foreach (object script in target.GetComponents<MonoBehaviour>().Append<object>(target))
         {
             MethodInfo method = script.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == count);
             if (method == null)
@@ -102,7 +105,7 @@ public class Session
             }
             return;
         }
-        Console.WriteLine("no script on " + target.name + " has " + methodName + " with " + count + " argument(s)");
+        Console.WriteLine("neither " + target.name + " nor its scripts have " + methodName + " with " + count + " argument(s)");
     }
 
     private static object Convert(string argument, Type type)

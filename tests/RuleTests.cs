@@ -134,7 +134,7 @@ public class RuleTests : GameTest
         MeetBoss(2);
         for (int i = 1; i <= 4; i++)
         {
-            Run("enter ParkingLot0 VanCollider" + i);
+            Run("enter ParkingLot0 VanCollider" + i, "enter ParkingLot0 PlayerCarCollider" + i);
         }
         Run("wait 1");
         Assert.True(Shown("ParkingLot0Part2"));
@@ -150,6 +150,7 @@ public class RuleTests : GameTest
         Assert.Equal(270, Session.Find("Taxi").transform.eulerAngles.y);
         Run("wait 5");
         Assert.True(Shown("LevelCompleteDialog"));
+        Assert.DoesNotContain("Exception", output.ToString());
     }
 
     [Fact]
@@ -194,9 +195,7 @@ public class RuleTests : GameTest
         Run("click MainMenu showSettingMenu", "click MainMenu PlayGame", "key Escape", "wait 0.02");
         Assert.False(Shown("Settings"));
         Assert.True(Shown("LevelSelection"));
-        Session.Find("LevelSelection").SetActive(false);
-        Session.Find("VehicleSelection").SetActive(true);
-        Run("click MainMenu BackKeyPressed");
+        Run("click LevelSelection SetActive false", "click VehicleSelection SetActive true", "click MainMenu BackKeyPressed");
         Assert.True(Shown("LevelSelection") && !Shown("VehicleSelection"));
         Run("click MainMenu BackKeyPressed");
         Assert.True(Shown("MainMenuPanel") && !Shown("LevelSelection"));
