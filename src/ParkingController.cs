@@ -3,7 +3,7 @@ using System.Collections;
 using SWS;
 
 /// <summary>
-/// Parking zone. Once four Vehicle colliders are inside, it times the stay. After
+/// Parking zone. Once four counted Vehicle colliders are inside, it times the stay. After
 /// timeRequiredForParkingStay the vehicle is turned relative to the lot, the zone is removed, and
 /// the level-complete dialog is queued.
 /// </summary>
@@ -52,8 +52,7 @@ public class ParkingController : MonoBehaviour
 						|| GameContants.isPolicCarRequired) {
 						bool isAllowed = false;
 						if (GameContants.isVanRequired) {
-								// The collider needs an AIVehicle on itself or a
-								// parent.
+								// The collider needs an AIVehicle on itself or a parent.
 								if (other.GetComponentInParent<AIVehicle> ().currentVehicleType == AIVehicle.VehicleType.van) {
 										isAllowed = true;
 								}
