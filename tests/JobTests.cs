@@ -66,14 +66,20 @@ public class JobTests : GameTest
         Assert.Equal("Kill 2 pedestrian in town!", Text("ObjectiveText"));
     }
 
-    [Fact]
-    public void LevelGoalsCountDownAndRestart()
+    /// <summary>The second boss's level 1: a 600 s timer in slot 0 and a 250 dollar goal in slot 1.</summary>
+    private void MeetTheSecondBossOnItsTimedLevel()
     {
         Save("Dr. Ranker Crime", 3);
         Save("Dennis Kozlowski CEO Tyco", 1);
         Save("Pablo Escobar The Dealer", 3);
         Start();
         MeetBoss(1);
+    }
+
+    [Fact]
+    public void LevelGoalsCountDownAndRestart()
+    {
+        MeetTheSecondBossOnItsTimedLevel();
         Assert.True(Shown("Goal0Timer") && !Shown("Goal0Money"));
         Assert.True(Shown("Goal1Money") && !Shown("Goal1Timer"));
         Assert.False(Shown("Goal2"));
@@ -172,11 +178,7 @@ public class JobTests : GameTest
     [Fact]
     public void EscapePausesResumesRestartsAndClosesTheObjective()
     {
-        Save("Dr. Ranker Crime", 3);
-        Save("Dennis Kozlowski CEO Tyco", 1);
-        Save("Pablo Escobar The Dealer", 3);
-        Start();
-        MeetBoss(1);
+        MeetTheSecondBossOnItsTimedLevel();
         Run("wait 1", "key Escape", "wait 0.02");
         Assert.True(Shown("LevelPausedDialog"));
         Assert.Contains("AdsManager: interstitial asked", output.ToString());
