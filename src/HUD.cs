@@ -263,6 +263,7 @@ public class HUD : MonoBehaviour
             !levelPausedDialog.activeSelf && !levelObjectiveDialog.activeSelf)
         {
             GameContants.currentGameState = GameContants.gamingStates.waitForPlaying;
+            dialogPanel.SetActive(true);
             showLevelPausedDialog();
         }
         else if (levelPausedDialog.activeSelf)

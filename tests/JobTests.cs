@@ -180,7 +180,7 @@ public class JobTests : GameTest
     {
         MeetTheSecondBossOnItsTimedLevel();
         Run("wait 1", "key Escape", "wait 0.02");
-        Assert.True(Shown("LevelPausedDialog"));
+        Assert.True(Shown("LevelPausedDialog") && Shown("DialogPanel"));
         Assert.Contains("AdsManager: interstitial asked", output.ToString());
         Run("wait 5");
         Assert.Equal("9:59", Text("Goal0Counter"));
