@@ -80,13 +80,13 @@ public static class GameContants {
 			"Kill 4 pedestrian in town with any vehicle!",
 			"Kill 5 pedestrian in town with bat!\nHint: First find the bat on map.",
 			"Kill 6 pedestrian in town with any vehicle!",
-			"Kill 5 pedestrian in town with baton!\nHint: First find the baton on map.",
+			"Kill 8 pedestrian in town with baton!\nHint: First find the baton on map.",
 			"Kill 10 pedestrian in town with any vehicle!",
-			"Kill 5 pedestrian in town with ranch!\nHint: First find the ranch on map.",
+			"Kill 11 pedestrian in town with ranch!\nHint: First find the ranch on map.",
 
-			"Kill 2 pedestrian in town with any vehicle!",
-			"Kill 5 pedestrian in town with dager!\nHint: First find the dager on map.",
-			"Kill 2 pedestrian in town with any vehicle!"
+			"Kill 12 pedestrian in town with any vehicle!",
+			"Kill 14 pedestrian in town with dager!\nHint: First find the dager on map.",
+			"Kill 15 pedestrian in town with any vehicle!"
 		},
 		{
 			"Collect 200 dollars from pedestrian!",

@@ -95,6 +95,13 @@ public class JobTests : GameTest
         Run("click HUD showNextLevel");
         Assert.False(Shown("Goal0") || Shown("Goal1"));
         Assert.Equal(GameContants.GameBosses.None, GameContants.selectedBoss);
+        FreshGameContants();
+        Save("Dr. Ranker Crime", 8);
+        Start();
+        MeetBoss(0);
+        Run("wait 1");
+        Assert.StartsWith("Kill 14 pedestrian", Text("ObjectiveText"));
+        Assert.Equal("0/14", Text("Goal1Counter"));
     }
 
     [Fact]
