@@ -54,7 +54,7 @@ public class VehicleWithSWS : MonoBehaviour {
         /// <summary>
         /// Trường hợp nếu OnTriggerExit không chạy hoặc bị miss nếu lần khóa trước đã bị reset .
         /// </summary>
-        if (!isVehicleStopped || (collider.tag != "Vehicle" && collider.tag != "VehicleTraffic"))
+        if (!isVehicleStopped)
         {
             isVehicleStopped = false;
             StartCoroutine(VehicleStartAgain());

@@ -285,6 +285,11 @@ public class JobTests : GameTest
         Run("enter PathCar TrafficCar1", "wait 5.1");
         Assert.True(Get<Animator>("PathCarWheel1").enabled);
         Assert.InRange(Vector3.Distance(Position("PathCar"), new Vector3(100, 0, 0)), 0.2f, 2);
+        Run("exit PathCar TrafficCar1", "enter PathCar NavPath", "enter PathCar TaxiCollider1");
+        Vector3 stopped = Position("PathCar");
+        Run("wait 16");
+        Assert.Equal(stopped.ToString(), Position("PathCar").ToString());
+        Assert.False(Get<Animator>("PathCarWheel1").enabled);
     }
 
     [Fact]
