@@ -242,7 +242,7 @@ public class MainMenus : MonoBehaviour
 		public void MusicOnOffBTN (bool isToggleRequrired)
 		{
 				SoundManager.Instance.PlaySound (0);
-				int index = isToggleRequrired ? SoundManager.Instance.ToggleMusicVolum () : -1;
+				int index = isToggleRequrired ? SoundManager.Instance.ToggleMusicVolum () : (int)SoundManager.Instance.musicSource.volume;
 				if (index >= 0) {
 						musicBTN.GetComponent<Image> ().sprite = musicOfOnSprites [index];
 				} else {
@@ -253,7 +253,7 @@ public class MainMenus : MonoBehaviour
 		public void SoundOnOffBTN (bool isToggleRequrired)
 		{
 				SoundManager.Instance.PlaySound (0);
-				int index = isToggleRequrired ? SoundManager.Instance.ToggleSoundVolum () : -1;
+				int index = isToggleRequrired ? SoundManager.Instance.ToggleSoundVolum () : (int)SoundManager.Instance.soundSource.volume;
 				if (index >= 0) {
 						soundBTN.GetComponent<Image> ().sprite = soundOfOnSprites [index];
 				} else {

@@ -420,6 +420,11 @@ public class JobTests : GameTest
         Run("click MainMenu MusicOnOffBTN true");
         Assert.Equal(1, Get<AudioSource>("Music").volume);
         Assert.Equal("musicOn", SpriteOf("MusicButton"));
+        Run("click MainMenu MusicOnOffBTN false", "click MainMenu SoundOnOffBTN false");
+        Assert.Equal(1, Get<AudioSource>("Music").volume);
+        Assert.Equal("musicOn", SpriteOf("MusicButton"));
+        Assert.Equal("soundOff", SpriteOf("SoundButton"));
+        Assert.DoesNotContain("Exception", output.ToString());
         Run("click MainMenu ChangeVehicleControls 1");
         Assert.True(RCC_Settings.Instance.useAccelerometerForSteering && !RCC_Settings.Instance.useSteeringWheelForSteering);
         Assert.False(Get<Image>("AccelerationButtonMark").enabled);
