@@ -389,11 +389,11 @@ public class HUD : MonoBehaviour
         bossSprite.sprite = bosses[currentBossIntroduced];
         bossIntroductionDialog.SetActive(true);
 
+        // Paired with the second ToggleMusicVolum call in CloseCurrentDialog when this panel is
+        // closed, so background music is toggled back.
+        SoundManager.Instance.ToggleMusicVolum();
         if (bossesIntro != null && bossesIntro.Length > 0)
         {
-            // Paired with the second ToggleMusicVolum call in CloseCurrentDialog when this panel
-            // is closed, so background music is toggled back.
-            SoundManager.Instance.ToggleMusicVolum();
             bossIntroductionDialog.GetComponent<AudioSource>().clip = bossesIntro[currentBossIntroduced];
             bossIntroductionDialog.GetComponent<AudioSource>().Play();
         }
