@@ -18,8 +18,8 @@ public class MyTrafficController : MonoBehaviour
 		void Start ()
 		{
 		
-				StartCoroutine (ManageFootPathTraffic ());
 				footPathDelay = new WaitForSeconds (DelayForFootPathTraffic);
+				StartCoroutine (ManageFootPathTraffic ());
 		}
 
 		private IEnumerator ManageFootPathTraffic ()
