@@ -242,22 +242,22 @@ public class MainMenus : MonoBehaviour
 		public void MusicOnOffBTN (bool isToggleRequrired)
 		{
 				SoundManager.Instance.PlaySound (0);
-				int index = isToggleRequrired ? SoundManager.Instance.ToggleMusicVolum () : (int)SoundManager.Instance.musicSource.volume;
+				int index = isToggleRequrired ? SoundManager.Instance.ToggleMusicVolum () : -1;
 				if (index >= 0) {
 						musicBTN.GetComponent<Image> ().sprite = musicOfOnSprites [index];
 				} else {
-						musicBTN.GetComponent<Image> ().sprite = musicOfOnSprites [index];
+						musicBTN.GetComponent<Image> ().sprite = musicOfOnSprites [(int)SoundManager.Instance.musicSource.volume];
 				}
 		}
 
 		public void SoundOnOffBTN (bool isToggleRequrired)
 		{
 				SoundManager.Instance.PlaySound (0);
-				int index = isToggleRequrired ? SoundManager.Instance.ToggleSoundVolum () : (int)SoundManager.Instance.soundSource.volume;
+				int index = isToggleRequrired ? SoundManager.Instance.ToggleSoundVolum () : -1;
 				if (index >= 0) {
 						soundBTN.GetComponent<Image> ().sprite = soundOfOnSprites [index];
 				} else {
-						soundBTN.GetComponent<Image> ().sprite = soundOfOnSprites [index];
+						soundBTN.GetComponent<Image> ().sprite = soundOfOnSprites [(int)SoundManager.Instance.soundSource.volume];
 				}
 		}
 	
