@@ -899,7 +899,7 @@ public class HUD : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(GameContants.bossNames[(int)GameContants.selectedBoss], 0) == 1)
         {
-            if ((int)GameContants.selectedBoss == (int)GameContants.GameBosses.DrJoe || GameContants.selectedBoss == GameContants.GameBosses.MrJhonson)
+            if (GameContants.selectedBoss == GameContants.GameBosses.DrJoe || GameContants.selectedBoss == GameContants.GameBosses.MrJhonson)
             {
                 gamePlayFactors.transform.GetChild((int)GameContants.selectedBoss).gameObject.SetActive(true);
                 return;
