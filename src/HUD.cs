@@ -189,7 +189,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void Authenticate()
     {
-        PlayGamesPlatform.DebugLogEnabled = true;
+        PlayGamesPlatform.DebugLogEnabled = GameContants.PlayGamesDebugLogsEnabled;
         PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().EnableSavedGames().Build();
         PlayGamesPlatform.InitializeInstance(config);
         PlayGamesPlatform.Activate();
@@ -242,7 +242,7 @@ public class HUD : MonoBehaviour
     public void MoreGames()
     {
         SoundManager.Instance.PlaySound((int)SoundManager.sounds.uiClicked);
-        Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+        Application.OpenURL(GameContants.MoreGames);
     }
 
     public void RateUs()
@@ -475,7 +475,7 @@ public class HUD : MonoBehaviour
 
     public void showLevelRateUsDialog()
     {
-        rateUsTxt.text = "Do you want to rate us?";
+        rateUsTxt.text = GameContants.rateUsText;
         rateUSDialog.SetActive(true);
     }
 
