@@ -264,7 +264,8 @@ public class JobTests : GameTest
         Run("wait 5.5");
         foreach (string name in new[] { "Pedestrian1", "TrafficCar1" })
         {
-            Assert.InRange(Math.Abs(Position(name).x - 500), 10, 22);
+            // Up to 0.4 s of drift at 0.5 a second since the move, toward or away from the car.
+            Assert.InRange(Math.Abs(Position(name).x - 500), 9.8f, 22);
             Assert.InRange(Position(name).y, -100, -97);
         }
     }
