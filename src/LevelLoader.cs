@@ -13,7 +13,7 @@ public class LevelLoader : MonoBehaviour
         GameContants.UnlockedLevel = PlayerPrefs.GetInt(GameContants.bossNames[(int)GameContants.selectedBoss], 0);
         if (GameContants.UnlockedLevel >= 9)
         {
-            GameContants.currentLevel = Random.Range(0, 10000) % 10;
+            GameContants.currentLevel = Random.Range(0, 10000) % GameContants.Total_Levels;
         }
         else
         {

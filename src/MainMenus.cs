@@ -35,12 +35,12 @@ public class MainMenus : MonoBehaviour
 						GameContants.UnlockedLevel = System.Math.Min (PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_LEVEL, 0), GameContants.Total_Levels - 1);
 						// Only vehicles 1 to 3 are read from prefs. Vehicle 0 keeps whatever
 						// UnlockedVehiclesStatus already holds.
-						for (int i = 1; i < 4; i++) {
+						for (int i = 1; i < GameContants.Total_Vehicles; i++) {
 								GameContants.UnlockedVehiclesStatus [i] = PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.UNLOCK_VEHICLE + i, 0) == 0 ? false : true;
 						}
 						Debug.Log ("CL:" + GameContants.UnlockedLevel);
 						// A fresh install starts with 500 coins.
-						GameContants.coinsInHand = PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.COINS_IN_HAND, 500);
+						GameContants.coinsInHand = PlayerPrefs.GetInt (string.Empty + GameContants.PlayPrefNames.COINS_IN_HAND, GameContants.Default_Coins_In_Hand);
 						PlayerPrefs.Save ();
 
 				} else {
@@ -82,7 +82,7 @@ public class MainMenus : MonoBehaviour
 				SoundManager.Instance.PlaySound (0);
 				// Levels wrap from 9 to 0 here and from 0 to 9 in PrevLevel. Ten levels are
 				// assumed, so levelSprites and levelImageSprites need at least ten entries.
-				if (GameContants.currentLevel + 1 < 10) {
+				if (GameContants.currentLevel + 1 < GameContants.Total_Levels) {
 						GameContants.currentLevel++;
 				} else {
 						GameContants.currentLevel = 0;
