@@ -71,7 +71,7 @@ public class MainMenus : MonoBehaviour
 		public void PlayGame ()
 		{
 				
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				levelSelectionMenu.SetActive (true);
 				mainMenu.SetActive (false);
 		}
@@ -79,7 +79,7 @@ public class MainMenus : MonoBehaviour
 		public void NextLevel ()
 		{
 				
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				// Levels wrap from 9 to 0 here and from 0 to 9 in PrevLevel. Ten levels are
 				// assumed, so levelSprites and levelImageSprites need at least ten entries.
 				if (GameContants.currentLevel + 1 < GameContants.Total_Levels) {
@@ -93,7 +93,7 @@ public class MainMenus : MonoBehaviour
 		public void PrevLevel ()
 		{
 			
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				if (GameContants.currentLevel - 1 < 0) {
 						GameContants.currentLevel = 9;
 				} else {
@@ -105,7 +105,7 @@ public class MainMenus : MonoBehaviour
 		public void SelectLevel ()
 		{
 				
-				SoundManager.Instance.PlaySound (0);	
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);	
 				// Choosing a locked level does nothing.
 				if (GameContants.currentLevel <= GameContants.UnlockedLevel) {
 						GameContants.currentLevel = GameContants.UnlockedLevel;
@@ -117,7 +117,7 @@ public class MainMenus : MonoBehaviour
 		private void showLevel ()
 		{
 				
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 					
 				// The lock is hidden first and then shown only for levels past UnlockedLevel.
 				levels.transform.GetChild (2).gameObject.SetActive (false);
@@ -131,7 +131,7 @@ public class MainMenus : MonoBehaviour
 		public void SelectVehicle ()
 		{
 				
-				SoundManager.Instance.PlaySound (0);							
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);							
 				// An unlocked vehicle starts the game. A locked one is bought if the coins cover
 				// its price, and nothing happens otherwise.
 				if (GameContants.UnlockedVehiclesStatus [GameContants.currentVehicle]) {
@@ -157,20 +157,20 @@ public class MainMenus : MonoBehaviour
 	
 		public void MoreGames ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				Application.OpenURL ("https://play.google.com/store/apps/developer?id=Sample+Studio");
 	
 		}
 
 		public void RateUs ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				Application.OpenURL ("market://details?id=com.samplestudio.app");	
 		}
 
 		public void ExistGame ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				BackKeyPressed ();
 		}
 
@@ -180,7 +180,7 @@ public class MainMenus : MonoBehaviour
 		/// </summary>
 		public void BackKeyPressed ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 
 				if (settingMenu.activeSelf) {
 						settingMenu.SetActive (false);
@@ -241,7 +241,7 @@ public class MainMenus : MonoBehaviour
 
 		public void MusicOnOffBTN (bool isToggleRequrired)
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				int index = isToggleRequrired ? SoundManager.Instance.ToggleMusicVolum () : -1;
 				if (index >= 0) {
 						musicBTN.GetComponent<Image> ().sprite = musicOfOnSprites [index];
@@ -252,7 +252,7 @@ public class MainMenus : MonoBehaviour
 
 		public void SoundOnOffBTN (bool isToggleRequrired)
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				int index = isToggleRequrired ? SoundManager.Instance.ToggleSoundVolum () : -1;
 				if (index >= 0) {
 						soundBTN.GetComponent<Image> ().sprite = soundOfOnSprites [index];
@@ -267,7 +267,7 @@ public class MainMenus : MonoBehaviour
 		/// </summary>
 		public void ChangeVehicleControls (int controlID)
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				// Kept in GameContants so Start can reapply it on the next menu load.
 				GameContants.vehicleControls = controlID;		
 				switch (controlID) {
@@ -298,13 +298,13 @@ public class MainMenus : MonoBehaviour
 
 		public void showSettingMenu ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				settingMenu.SetActive (true);
 		}
 
 		public void closeSettingMenu ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				settingMenu.SetActive (false);
 		}
 
@@ -314,7 +314,7 @@ public class MainMenus : MonoBehaviour
 		/// </summary>
 		public void SwitchMenuMode ()
 		{
-				SoundManager.Instance.PlaySound (0);
+				SoundManager.Instance.PlaySound ((int)SoundManager.sounds.uiClicked);
 				is2DMenu = !is2DMenu;
 				commonBG.SetActive (is2DMenu);		
 				mainMenu.GetComponent<Image> ().enabled = is2DMenu;		
