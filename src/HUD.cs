@@ -112,7 +112,7 @@ public class HUD : MonoBehaviour
         adWaitingIndicator;
 
     private int
-        controls;
+        goalSlot;
 
     /// <summary>
     /// Set to stop the per-second level counter from rescheduling itself; cleared again by
@@ -590,7 +590,7 @@ public class HUD : MonoBehaviour
     private void setGameFactors()
     {
         timeInHand = 0;
-        controls = -1;
+        goalSlot = -1;
         ignoreTimer = false;
 
         // Requirement tables are indexed [level, boss]; a value of 0 means that goal is not part
@@ -614,22 +614,22 @@ public class HUD : MonoBehaviour
 
         if (timeInHand > 0)
         {
-            controls++;
-            gameFactorPanel.transform.GetChild(controls).gameObject.SetActive(true);
+            goalSlot++;
+            gameFactorPanel.transform.GetChild(goalSlot).gameObject.SetActive(true);
             // Skips the last child, the counter text at index 4, which is handled after the loop.
-            for (int i = 0; i < gameFactorPanel.transform.GetChild(controls).childCount - 1; i++)
+            for (int i = 0; i < gameFactorPanel.transform.GetChild(goalSlot).childCount - 1; i++)
             {
                 if (i == (int)GameFactors.timer)
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild((int)GameFactors.timer).gameObject.SetActive(true);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild((int)GameFactors.timer).gameObject.SetActive(true);
                 }
                 else
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild(i).gameObject.SetActive(false);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild(i).gameObject.SetActive(false);
                 }
             }
-            timerTxt = gameFactorPanel.transform.GetChild(controls).GetChild(4).GetComponent<Text>();
-            gameFactorPanel.transform.GetChild(controls).GetChild(4).gameObject.SetActive(true);
+            timerTxt = gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).GetComponent<Text>();
+            gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).gameObject.SetActive(true);
         }
         else
         {
@@ -638,22 +638,22 @@ public class HUD : MonoBehaviour
 
         if (GameContants.dollarRequired > 0)
         {
-            controls++;
+            goalSlot++;
             GameContants.dollarCollection = 0;
-            gameFactorPanel.transform.GetChild(controls).gameObject.SetActive(true);
-            for (int i = 0; i < gameFactorPanel.transform.GetChild(controls).childCount - 1; i++)
+            gameFactorPanel.transform.GetChild(goalSlot).gameObject.SetActive(true);
+            for (int i = 0; i < gameFactorPanel.transform.GetChild(goalSlot).childCount - 1; i++)
             {
                 if (i == (int)GameFactors.money)
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild((int)GameFactors.money).gameObject.SetActive(true);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild((int)GameFactors.money).gameObject.SetActive(true);
                 }
                 else
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild(i).gameObject.SetActive(false);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild(i).gameObject.SetActive(false);
                 }
             }
-            dollarTxt = gameFactorPanel.transform.GetChild(controls).GetChild(4).GetComponent<Text>();
-            gameFactorPanel.transform.GetChild(controls).GetChild(4).gameObject.SetActive(true);
+            dollarTxt = gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).GetComponent<Text>();
+            gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).gameObject.SetActive(true);
         }
         else
         {
@@ -662,22 +662,22 @@ public class HUD : MonoBehaviour
 
         if (GameContants.deathRequired > 0)
         {
-            controls++;
+            goalSlot++;
             GameContants.deathCollection = 0;
-            gameFactorPanel.transform.GetChild(controls).gameObject.SetActive(true);
-            for (int i = 0; i < gameFactorPanel.transform.GetChild(controls).childCount - 1; i++)
+            gameFactorPanel.transform.GetChild(goalSlot).gameObject.SetActive(true);
+            for (int i = 0; i < gameFactorPanel.transform.GetChild(goalSlot).childCount - 1; i++)
             {
                 if (i == (int)GameFactors.death)
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild((int)GameFactors.death).gameObject.SetActive(true);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild((int)GameFactors.death).gameObject.SetActive(true);
                 }
                 else
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild(i).gameObject.SetActive(false);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild(i).gameObject.SetActive(false);
                 }
             }
-            deathTxt = gameFactorPanel.transform.GetChild(controls).GetChild(4).GetComponent<Text>();
-            gameFactorPanel.transform.GetChild(controls).GetChild(4).gameObject.SetActive(true);
+            deathTxt = gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).GetComponent<Text>();
+            gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).gameObject.SetActive(true);
         }
         else
         {
@@ -688,21 +688,21 @@ public class HUD : MonoBehaviour
         // getVehicleSpriteID.
         if (GameContants.isSimpleCarRequired || GameContants.isVanRequired || GameContants.isTaxiRequired || GameContants.isPolicCarRequired || GameContants.isPoliceBikeRequired)
         {
-            controls++;
-            gameFactorPanel.transform.GetChild(controls).gameObject.SetActive(true);
-            for (int i = 0; i < gameFactorPanel.transform.GetChild(controls).childCount - 1; i++)
+            goalSlot++;
+            gameFactorPanel.transform.GetChild(goalSlot).gameObject.SetActive(true);
+            for (int i = 0; i < gameFactorPanel.transform.GetChild(goalSlot).childCount - 1; i++)
             {
                 if (i == (int)GameFactors.snatch)
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild((int)GameFactors.snatch).GetComponent<Image>().sprite = vehicles[getVehicleSpriteID()];
-                    gameFactorPanel.transform.GetChild(controls).GetChild((int)GameFactors.snatch).gameObject.SetActive(true);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild((int)GameFactors.snatch).GetComponent<Image>().sprite = vehicles[getVehicleSpriteID()];
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild((int)GameFactors.snatch).gameObject.SetActive(true);
                 }
                 else
                 {
-                    gameFactorPanel.transform.GetChild(controls).GetChild(i).gameObject.SetActive(false);
+                    gameFactorPanel.transform.GetChild(goalSlot).GetChild(i).gameObject.SetActive(false);
                 }
             }
-            gameFactorPanel.transform.GetChild(controls).GetChild(4).gameObject.SetActive(false);
+            gameFactorPanel.transform.GetChild(goalSlot).GetChild(4).gameObject.SetActive(false);
         }
         GameContants.currentGameState = GameContants.gamingStates.playing;
         StartCoroutine(startLevelCounter());
