@@ -12,7 +12,7 @@ public class MyTrafficController : MonoBehaviour
 		public Transform currentVehicle;
 		public float DelayForFootPathTraffic = 5.0f,  distanceBWFootPathTrafficAndVehicle = 20.0f;		
 		WaitForSeconds footPathDelay;
-		private Vector3 trafficDumyPath = new Vector3(0, 0, 0), pathPos;
+		private Vector3 trafficDumyPath = new Vector3(0, 0, 0), pathRotation;
 		private WaitForSeconds tempDelay = new WaitForSeconds(0.15f);
 	
 		void Start ()
@@ -25,7 +25,7 @@ public class MyTrafficController : MonoBehaviour
 		private IEnumerator ManageFootPathTraffic ()
 		{
 				// Every moved pedestrian gets the vehicle's yaw plus 75 degrees.
-				pathPos = new Vector3 (0.0f, currentVehicle.localEulerAngles.y + 75.0f, 0.0f);
+				pathRotation = new Vector3 (0.0f, currentVehicle.localEulerAngles.y + 75.0f, 0.0f);
 				foreach (Transform traffic in transform) {
 						if (Vector3.Distance (traffic.position, currentVehicle.position) > distanceBWFootPathTrafficAndVehicle) {
 								traffic.gameObject.SetActive (false);
@@ -71,7 +71,7 @@ public class MyTrafficController : MonoBehaviour
 								// A y still at or below zero after re-enabling gets no rotation or
 								// destination.
 								if (traffic.position.y > 0) {						
-										traffic.localEulerAngles = pathPos;
+										traffic.localEulerAngles = pathRotation;
 										traffic.GetComponent<NavMeshAgent> ().SetDestination (traffic.GetChild (0).position);
 								}
 								// Moves are spread out, with 0.15 s between pedestrians.
