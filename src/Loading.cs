@@ -54,9 +54,9 @@ public class Loading : MonoBehaviour
     /// The bar grows by 0.1 about every 0.1 s, tracking time rather than real load progress, and is
     /// set full at the end.
     /// </summary>
-    IEnumerator LevelCoroutine(int levelName)
+    IEnumerator LevelCoroutine(int sceneIndex)
     {
-        AsyncOperation async = SceneManager.LoadSceneAsync(levelName);
+        AsyncOperation async = SceneManager.LoadSceneAsync(sceneIndex);
         async.allowSceneActivation = true;
         while (!async.isDone)
         {
