@@ -154,7 +154,7 @@ public class CutSceneController : MonoBehaviour {
 	};
 	private bool isCutSceneHided = false;
 	private AudioClip[] currentAudioClip;
-	private AudioSource conversionAudioSource;
+	private AudioSource conversationAudioSource;
 	private bool isReferNextBoss;
 	private bool isCutSceneSkiped;
 
@@ -162,13 +162,13 @@ public class CutSceneController : MonoBehaviour {
 	/// Entry point for both ordinary and refer scenes. The boss child under this object must be
 	/// ordered like GameBosses, since its index comes from selectedBoss.
 	/// </summary>
-	public void StartConversion(bool isReferToNextBoss){
+	public void StartConversation(bool isReferToNextBoss){
 		this.isReferNextBoss = isReferToNextBoss;
 		// Music volume is toggled here and toggled back in SkipCutScene, so each start must be
 		// paired with exactly one skip or the volume stays flipped.
 		SoundManager.Instance.ToggleMusicVolum();
-		this.conversionAudioSource = GetComponent<AudioSource> ();
-		conversionAudioSource.enabled = true;		
+		this.conversationAudioSource = GetComponent<AudioSource> ();
+		conversationAudioSource.enabled = true;		
 		this.transform.GetChild ((int)GameContants.selectedBoss).gameObject.SetActive (true);
 		mainCamera.enabled = false;
 		this.isCutSceneSkiped = false;
@@ -177,7 +177,7 @@ public class CutSceneController : MonoBehaviour {
 		// Reset before choosing clips, because the clip array is read with this same index for
 		// every line.
 		this.currentTextID = 0;
-		setAudioClipForConversion ();
+		setAudioClipForConversation ();
 		StartCoroutine (StartCutScene ());
 	}
 
@@ -185,7 +185,7 @@ public class CutSceneController : MonoBehaviour {
 	/// Rocky has no refer clips, so a refer scene for Rocky uses the ordinary clips; the refer text
 	/// row for Rocky is empty anyway, so only its first line is shown.
 	/// </summary>
-	private void setAudioClipForConversion(){
+	private void setAudioClipForConversation(){
 		switch (GameContants.selectedBoss) {
 		case GameContants.GameBosses.DrJoe:
 			if (isReferNextBoss) {
@@ -249,7 +249,7 @@ public class CutSceneController : MonoBehaviour {
 			this.transform.GetChild ((int)GameContants.selectedBoss).GetChild (1).GetComponent<Animator> ().SetBool("isTalking", true);
 		}
 		// Requires one clip for each line index reached; a shorter clip array throws here.
-		conversionAudioSource.clip = currentAudioClip [currentTextID];
+		conversationAudioSource.clip = currentAudioClip [currentTextID];
 		characterImg.gameObject.SetActive (true);
 		StartCoroutine (HideCutSceneDialog (hideDelay));
 	}
@@ -261,7 +261,7 @@ public class CutSceneController : MonoBehaviour {
 	IEnumerator HideCutSceneDialog(float delay){
 		yield return new WaitForSeconds (delay / 2);
 		if (GameContants.currentLevel == 0) {
-			conversionAudioSource.Play ();
+			conversationAudioSource.Play ();
 		}
 		yield return new WaitForSeconds (delay / 2);
 		characterImg.gameObject.SetActive (false);		
@@ -325,6 +325,6 @@ public class CutSceneController : MonoBehaviour {
 		StartCoroutine (HideCutSceneDialog (0.1f));
 		mainCamera.enabled = true;
 		SoundManager.Instance.ToggleMusicVolum();
-		conversionAudioSource.enabled = false;
+		conversationAudioSource.enabled = false;
 	}
 }

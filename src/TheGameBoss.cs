@@ -43,12 +43,12 @@ public class TheGameBoss : MonoBehaviour {
         if ((int)GameContants.selectedBoss != GameContants.bossNames.Length-1 && PlayerPrefs.GetInt(GameContants.bossNames[(int)GameContants.selectedBoss], 0) == 1 
             && total == (int)GameContants.selectedBoss + 1)
         {
-            mCutSceneController.StartConversion(true);
+            mCutSceneController.StartConversation(true);
         }
         else
         {
             levels.GetChild((int)currentGameBoss).GetComponent<LevelLoader>().LoadCurrentLevel();
-            mCutSceneController.StartConversion(false);
+            mCutSceneController.StartConversation(false);
            
         }
      
